@@ -54,8 +54,8 @@ public class HBADDAnimator : UIManagerController
         // Finds the red packet icon by full hierarchy path, so the Navigation page must already be
         // open under Canvas.
         target = GameObject.Find("Canvas/Navigation(Clone)/NavigationUP/RedPage").GetComponent<RectTransform>();
-        // star_Pos is set by the inspector and is not read from GameDataManager.AddHBYBStarPos.
-        star_Pos = star_Pos;
+        // The fly-in starts where the confirm page saved its button's position.
+        star_Pos = SingletonMonoManager<GameDataManager>.Instance.AddHBYBStarPos;
         target_Pos = target.position;
         thisRect.position = star_Pos;
         MaxDir = Vector3.Distance(star_Pos, target_Pos);
