@@ -110,7 +110,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
-        internal void Call(string method, params object[] args)
+        internal object Call(string method, params object[] args)
             => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 ?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
     }
@@ -170,8 +170,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
 
-        public Coroutine StartCoroutine(string method)
-            => StartCoroutine((IEnumerator)GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
+        public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Call(method));
 
         public void StopCoroutine(Coroutine routine) => routine.stopped = true;
     }
