@@ -92,9 +92,9 @@ namespace UnityEngine
         public static GameObject Find(string path)
         {
             string[] p = path.Split('/', 2);
-            GameObject g = Transform.roots.SelectMany(r => r.gameObject.Tree()).FirstOrDefault(o => o.name == p[0]);
-            Transform t = p.Length > 1 ? g?.transform.Find(p[1]) : g?.transform;
-            return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+            return Transform.roots.SelectMany(r => r.gameObject.Tree()).Where(o => o.name == p[0])
+                .Select(o => p.Length > 1 ? o.transform.Find(p[1])?.gameObject : o)
+                .FirstOrDefault(o => o != null && o.activeInHierarchy);
         }
 
         public void SendMessage(string method, object value)
