@@ -176,6 +176,8 @@ public class ATaskBGShow : MonoBehaviour
         {
             taskButton.enabled = false;
             downTimeObj.SetActive(true);//显示重置时间控件
+            // A countdown already running on this row is stopped, so only one loop drives the button.
+            if (taskCOR != null) StopCoroutine(taskCOR);
             taskCOR = StartCoroutine(ShwoDownTime());
         }
         else

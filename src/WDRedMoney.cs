@@ -40,9 +40,9 @@ public class WDRedMoney : MonoBehaviour
         }
         ID = data.ID;
         moneyNumber.text = data.getmoneyNumber + "元";
-        // Shows the cost as the amount times 10000, e.g. "0.3" gives "-3000". A non-numeric amount
-        // throws FormatException.
-        redNumber.text = string.Format("-{0}", float.Parse(data.getmoneyNumber) * 10000);
+        // Shows the cost as the amount times 10000, e.g. "0.3" gives "-3000", whatever the device's
+        // decimal separator. A non-numeric amount throws FormatException.
+        redNumber.text = string.Format("-{0}", float.Parse(data.getmoneyNumber, System.Globalization.CultureInfo.InvariantCulture) * 10000);
         if (isComplete)
         {
             // A withdrawn amount loses its toggle so it can no longer be picked; leaving the group
