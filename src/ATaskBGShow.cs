@@ -59,7 +59,7 @@ public class ATaskBGShow : MonoBehaviour
 
                     // Runs before the button is set up, so a running cooldown disables the button
                     // before the click action is attached.
-                    DwonTime();
+                    DownTime();
                     ShowTaskUI(data.currentNumber, data.completeTargetNumber, "领取", data.taskMessage, data.ID);
                     taskButton.transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("Task/Get");
                     TaskButtonAddAction(() => {  //观看视频  刷新ui  开启倒计时
@@ -76,10 +76,10 @@ public class ATaskBGShow : MonoBehaviour
                         SingletonMonoManager<ATSDKManager>.Instance.ShowRewardVideoAd(() =>
                         {
                             SingletonMonoManager<GameDataManager>.Instance.Task_AddCompleteNum(data.TaskState);
-                            SingletonMonoManager<GameDataManager>.Instance.Task_OpneDownTime();
+                            SingletonMonoManager<GameDataManager>.Instance.Task_OpenDownTime();
 
-                            DwonTime();
-                            SingletonMonoManager<GameDataManager>.Instance.Award_ShwoSetDataOpenPage(1, UIName.NULL, 0, 0, true);
+                            DownTime();
+                            SingletonMonoManager<GameDataManager>.Instance.Award_ShowSetDataOpenPage(1, UIName.NULL, 0, 0, true);
 
                         });
                     });
@@ -167,7 +167,7 @@ public class ATaskBGShow : MonoBehaviour
     /// <summary>
     /// TaskPage  任务界面倒计时 是否需要开启
     /// </summary>
-    public void DwonTime()
+    public void DownTime()
     {
         // The cooldown is only shown while the task page is open, because the coroutine runs on
         // this row.
@@ -178,7 +178,7 @@ public class ATaskBGShow : MonoBehaviour
             downTimeObj.SetActive(true);//显示重置时间控件
             // A countdown already running on this row is stopped, so only one loop drives the button.
             if (taskCOR != null) StopCoroutine(taskCOR);
-            taskCOR = StartCoroutine(ShwoDownTime());
+            taskCOR = StartCoroutine(ShowDownTime());
         }
         else
         {
@@ -191,7 +191,7 @@ public class ATaskBGShow : MonoBehaviour
     /// Ticks once a second and reads the remaining time from GameDataManager, so the countdown
     /// stays correct across refills.
     /// </summary>
-    IEnumerator ShwoDownTime()
+    IEnumerator ShowDownTime()
     {
         while (true)
         {

@@ -55,7 +55,7 @@ public class GameDataManager : MonoBehaviour
     }
 
     //开启倒计时 counts down in game time, once a second
-    public void Task_OpneDownTime()
+    public void Task_OpenDownTime()
     {
         Task_CurrentTimeCD = ConfigData.Task_DownTime;
         if (downTimeCOR != null)
@@ -77,7 +77,7 @@ public class GameDataManager : MonoBehaviour
     /// <summary>
     /// Stores the award, then opens and refreshes the confirm page that shows it.
     /// </summary>
-    public void Award_ShwoSetDataOpenPage(int countType, UIName closePageOpenName, int hb, int yb, bool isAddWEBAward)
+    public void Award_ShowSetDataOpenPage(int countType, UIName closePageOpenName, int hb, int yb, bool isAddWEBAward)
     {
         award_countType = countType;
         award_ClosePage_OpenNamei = closePageOpenName;

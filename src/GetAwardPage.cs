@@ -23,7 +23,7 @@ public class GetAwardPage : UIManagerController
             SingletonMonoManager<ATSDKManager>.Instance.ShowRewardVideoAd(() =>
             {
                 //弹出 点击领取界面      
-                SingletonMonoManager<GameDataManager>.Instance.Award_ShwoSetDataOpenPage(1, UIName.NULL, 0, 0, false);
+                SingletonMonoManager<GameDataManager>.Instance.Award_ShowSetDataOpenPage(1, UIName.NULL, 0, 0, false);
                 SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.GetAwardPage_verify);
                 SingletonMonoManager<UIManagerFramework>.Instance.CloseUI(UIName.GetAwardPage);
             });
@@ -36,7 +36,7 @@ public class GetAwardPage : UIManagerController
             // Task_CommontoReceive is "min_max". The int Random.Range excludes max, so "10_20"
             // gives 10 to 19.
             int gei = UnityEngine.Random.Range(int.Parse(gs[0]), int.Parse(gs[1]));
-            SingletonMonoManager<GameDataManager>.Instance.Award_ShwoSetDataOpenPage(0, UIName.NULL, 0, gei, true);
+            SingletonMonoManager<GameDataManager>.Instance.Award_ShowSetDataOpenPage(0, UIName.NULL, 0, gei, true);
             SingletonMonoManager<UIManagerFramework>.Instance.CloseUI(UIName.GetAwardPage);
 
         });

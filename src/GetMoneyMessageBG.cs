@@ -18,7 +18,7 @@ public class GetMoneyMessageBG : UIManagerController
         button.onClick.AddListener(() => {
             UIShowReward(() => {
                 SingletonMonoManager<UIManagerFramework>.Instance.CloseUI(UIName.GetMoneyMessageBG);
-                SingletonMonoManager<GameDataManager>.Instance.Award_ShwoSetDataOpenPage(1, UIName.NULL, 0, 0, false);
+                SingletonMonoManager<GameDataManager>.Instance.Award_ShowSetDataOpenPage(1, UIName.NULL, 0, 0, false);
             });
         });
         closeButton.onClick.AddListener(() => {

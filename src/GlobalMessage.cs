@@ -28,19 +28,19 @@ public class GlobalMessage : MonoBehaviour, IUIMethod
         // its full time on screen.
         if (ieShowIsOver == null)
         {
-            ieShowIsOver = StartCoroutine(ShowISOver());
+            ieShowIsOver = StartCoroutine(ShowIsOver());
             ani.Play("GlobalMessage", 0, 0);
         }
         else
         {
             StopCoroutine(ieShowIsOver);
             ieShowIsOver = null;
-            ieShowIsOver = StartCoroutine(ShowISOver());
+            ieShowIsOver = StartCoroutine(ShowIsOver());
             ani.Play("GlobalMessage", 0, 0);
         }
     }
 
-    IEnumerator ShowISOver()
+    IEnumerator ShowIsOver()
     {
         yield return new WaitForSeconds(2);
         gameObject.SetActive(false);

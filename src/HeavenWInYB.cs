@@ -29,7 +29,7 @@ public class HeavenWInYB : UIManagerController
         getButton.onClick.AddListener(() =>
         {
             if (ISKSFeed()) return;
-            SingletonMonoManager<GameDataManager>.Instance.Award_ShwoSetDataOpenPage(0, UIName.NULL, 0, award, true);
+            SingletonMonoManager<GameDataManager>.Instance.Award_ShowSetDataOpenPage(0, UIName.NULL, 0, award, true);
             SingletonMonoManager<UIManagerFramework>.Instance.CloseUI(UIName.HeavenWInYB);
         });
     }

@@ -18,9 +18,9 @@ public class HttpTool : MonoBehaviour
     }
 
     //已有token 登入
-    public void WxSion(System.Action callBack)
+    public void WxSignIn(System.Action callBack)
     {
-        Send("WxSion", new JsonData(), data => SetUser(data, callBack));
+        Send("WxSignIn", new JsonData(), data => SetUser(data, callBack));
     }
 
     //注册 保存token

@@ -79,7 +79,7 @@ public class LoadPage : MonoBehaviour
         }
         else
         {
-            SingletonMonoManager<HttpTool>.Instance.WxSion(StartLoadScene);
+            SingletonMonoManager<HttpTool>.Instance.WxSignIn(StartLoadScene);
         }
     }
     //展示新的登入界面  账号名称登入  或者微信登入

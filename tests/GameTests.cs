@@ -203,7 +203,7 @@ public class GameTests
     public void LockedAccountStopsGameTime()
     {
         Data.ConfigData.Task_DownTime = 60;
-        Data.Task_OpneDownTime();
+        Data.Task_OpenDownTime();
         BubbleEnvelopesMove bubble = Make<BubbleEnvelopesMove>(new GameObject("page").transform);
         UI.ShowUI(UIName.AbnormalAccount);
         Play(3);
@@ -253,12 +253,12 @@ public class GameTests
     {
         GameServer.Account account = LogIn();
         UI.ShowUI(UIName.Navigation);
-        Data.Award_ShwoSetDataOpenPage(0, UIName.NULL, 7, 0, false);
+        Data.Award_ShowSetDataOpenPage(0, UIName.NULL, 7, 0, false);
         Assert.Equal("x7", Shown("redPage_Text"));
-        Data.Award_ShwoSetDataOpenPage(2, UIName.NULL, 0, 0, false);
+        Data.Award_ShowSetDataOpenPage(2, UIName.NULL, 0, 0, false);
         Play(0.1f);
         Assert.Equal("x200", Shown("redPage_Text"));
-        Data.Award_ShwoSetDataOpenPage(3, UIName.HeavenWInYB, 0, 0, false);
+        Data.Award_ShowSetDataOpenPage(3, UIName.HeavenWInYB, 0, 0, false);
         Play(0.1f);
         Assert.Equal("x250", Shown("redPage_Text"));
         Assert.Equal(450, account.hb);

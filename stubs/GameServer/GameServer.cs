@@ -77,7 +77,7 @@ public class GameServer
                 if (Accounts.Values.Any(o => o.code == code && o != a)) throw new Exception("该微信已绑定其他账号");
                 a.code = code;
                 return User(a);
-            case "WxSion":
+            case "WxSignIn":
                 return User(a);
             case "OpenApp":
                 a.opens++;
