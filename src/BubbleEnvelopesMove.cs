@@ -9,7 +9,7 @@ public class BubbleEnvelopesMove : MonoBehaviour
 
     RectTransform tran;
     RectTransform parenttran;
-    Vector2 screenTargePos;
+    Vector2 screenTargetPos;
     Vector2 uiTargetPos;
     void Start()
     {
@@ -39,8 +39,8 @@ public class BubbleEnvelopesMove : MonoBehaviour
     {
         // The y range runs from the top of the screen down to height/3.4, e.g. 1920 gives 564.7 to
         // 1920, which keeps bubbles in the upper part.
-        screenTargePos = new Vector2(Random.Range(0, Screen.width), Random.Range((float)Screen.height, Screen.height / 3.4f));
-       RectTransformUtility.ScreenPointToLocalPointInRectangle(parenttran, screenTargePos, Camera.main, out Vector2 uiPos);
+        screenTargetPos = new Vector2(Random.Range(0, Screen.width), Random.Range((float)Screen.height, Screen.height / 3.4f));
+       RectTransformUtility.ScreenPointToLocalPointInRectangle(parenttran, screenTargetPos, Camera.main, out Vector2 uiPos);
         return uiPos;
     }
 

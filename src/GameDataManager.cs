@@ -23,15 +23,15 @@ public class GameDataManager : MonoBehaviour
     //确认界面关闭后 飞入动画的数量和起点
     public int HaveToReceiveHB;
     public int HaveToReceiveYB;
-    public Vector3 AddHBYBStarPos;
+    public Vector3 AddHBYBStartPos;
 
     //确认界面数据 see GetAwardPage_verify.Refresh
     public int award_countType;
-    public UIName award_ClosePage_OpenNamei;
-    public int award_hbGeni;
-    public int award_ybGeni;
+    public UIName award_ClosePage_OpenName;
+    public int award_hbNum;
+    public int award_ybNum;
     public bool IsAddWEBAward;
-    public string award_RewardDatai = "";
+    public string award_RewardData = "";
 
     /// <summary>
     /// One more step on every unclaimed task of this kind.
@@ -80,9 +80,9 @@ public class GameDataManager : MonoBehaviour
     public void Award_ShowSetDataOpenPage(int countType, UIName closePageOpenName, int hb, int yb, bool isAddWEBAward)
     {
         award_countType = countType;
-        award_ClosePage_OpenNamei = closePageOpenName;
-        award_hbGeni = hb;
-        award_ybGeni = yb;
+        award_ClosePage_OpenName = closePageOpenName;
+        award_hbNum = hb;
+        award_ybNum = yb;
         IsAddWEBAward = isAddWEBAward;
         SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(UIName.GetAwardPage_verify);
         SingletonMonoManager<UIManagerFramework>.Instance.Refresh(UIName.GetAwardPage_verify);
@@ -91,10 +91,10 @@ public class GameDataManager : MonoBehaviour
     public void Award_ClosePageData()
     {
         award_countType = 0;
-        award_ClosePage_OpenNamei = UIName.NULL;
-        award_hbGeni = 0;
-        award_ybGeni = 0;
+        award_ClosePage_OpenName = UIName.NULL;
+        award_hbNum = 0;
+        award_ybNum = 0;
         IsAddWEBAward = false;
-        award_RewardDatai = "";
+        award_RewardData = "";
     }
 }

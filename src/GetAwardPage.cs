@@ -32,11 +32,11 @@ public class GetAwardPage : UIManagerController
         genButton.onClick.AddListener(() =>   //点击领取
         {
             if (ISKSFeed()) return;
-            string[] gs = SingletonMonoManager<GameDataManager>.Instance.ConfigData.Task_CommontoReceive.Split('_');
+            string[] range = SingletonMonoManager<GameDataManager>.Instance.ConfigData.Task_CommontoReceive.Split('_');
             // Task_CommontoReceive is "min_max". The int Random.Range excludes max, so "10_20"
             // gives 10 to 19.
-            int gei = UnityEngine.Random.Range(int.Parse(gs[0]), int.Parse(gs[1]));
-            SingletonMonoManager<GameDataManager>.Instance.Award_ShowSetDataOpenPage(0, UIName.NULL, 0, gei, true);
+            int award = UnityEngine.Random.Range(int.Parse(range[0]), int.Parse(range[1]));
+            SingletonMonoManager<GameDataManager>.Instance.Award_ShowSetDataOpenPage(0, UIName.NULL, 0, award, true);
             SingletonMonoManager<UIManagerFramework>.Instance.CloseUI(UIName.GetAwardPage);
 
         });

@@ -57,7 +57,7 @@ public class GetAwardPage_verify : UIManagerController
     {
         // The fly-in animations start at the confirm button, so its position is saved before the
         // page closes.
-        SingletonMonoManager<GameDataManager>.Instance.AddHBYBStarPos = querenButton.GetComponent<RectTransform>().position;
+        SingletonMonoManager<GameDataManager>.Instance.AddHBYBStartPos = querenButton.GetComponent<RectTransform>().position;
 
         if (SingletonMonoManager<GameDataManager>.Instance.HaveToReceiveHB > 0)
         {
@@ -72,9 +72,9 @@ public class GetAwardPage_verify : UIManagerController
         SingletonMonoManager<UIManagerFramework>.Instance.Refresh(UIName.WithdrawDeposit);
         UICloseFeedOrBanner();
         // The page to open after closing is read before Award_ClosePageData clears the award data.
-        if (SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenNamei != UIName.NULL)
+        if (SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenName != UIName.NULL)
         {
-            SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenNamei);
+            SingletonMonoManager<UIManagerFramework>.Instance.ShowUI(SingletonMonoManager<GameDataManager>.Instance.award_ClosePage_OpenName);
         }
         SingletonMonoManager<GameDataManager>.Instance.Award_ClosePageData();
         gameObject.SetActive(false);
@@ -89,30 +89,30 @@ public class GetAwardPage_verify : UIManagerController
     {
         if (SingletonMonoManager<GameDataManager>.Instance.award_countType == 0)   //0代表普通完成任务  1代表红包雨x2
         {
-            RefreshGetAwardPage_verify(SingletonMonoManager<GameDataManager>.Instance.award_hbGeni, SingletonMonoManager<GameDataManager>.Instance.award_ybGeni);
+            RefreshGetAwardPage_verify(SingletonMonoManager<GameDataManager>.Instance.award_hbNum, SingletonMonoManager<GameDataManager>.Instance.award_ybNum);
             if (SingletonMonoManager<GameDataManager>.Instance.IsAddWEBAward)
             {
-                if (SingletonMonoManager<GameDataManager>.Instance.award_hbGeni > 0)
+                if (SingletonMonoManager<GameDataManager>.Instance.award_hbNum > 0)
                 {
-                    SingletonMonoManager<HttpTool>.Instance.AddRedhb(SingletonMonoManager<GameDataManager>.Instance.award_hbGeni);
+                    SingletonMonoManager<HttpTool>.Instance.AddRedhb(SingletonMonoManager<GameDataManager>.Instance.award_hbNum);
                 }
-                if (SingletonMonoManager<GameDataManager>.Instance.award_ybGeni > 0)
+                if (SingletonMonoManager<GameDataManager>.Instance.award_ybNum > 0)
                 {
-                    SingletonMonoManager<HttpTool>.Instance.AddIngot(SingletonMonoManager<GameDataManager>.Instance.award_ybGeni);
+                    SingletonMonoManager<HttpTool>.Instance.AddIngot(SingletonMonoManager<GameDataManager>.Instance.award_ybNum);
                 }
             }
         }
         else if (SingletonMonoManager<GameDataManager>.Instance.award_countType == 1)   //0代表普通完成任务  1代表红包雨x2
         {
-            SingletonMonoManager<HttpTool>.Instance.AdReward(SingletonMonoManager<GameDataManager>.Instance.award_RewardDatai, RefreshGetAwardPage_verify, "");
+            SingletonMonoManager<HttpTool>.Instance.AdReward(SingletonMonoManager<GameDataManager>.Instance.award_RewardData, RefreshGetAwardPage_verify, "");
         }
         else if (SingletonMonoManager<GameDataManager>.Instance.award_countType == 2)   //0代表普通完成任务  1代表红包雨x2
         {
-            SingletonMonoManager<HttpTool>.Instance.AdReward(SingletonMonoManager<GameDataManager>.Instance.award_RewardDatai, RefreshGetAwardPage_verify, "wheel");
+            SingletonMonoManager<HttpTool>.Instance.AdReward(SingletonMonoManager<GameDataManager>.Instance.award_RewardData, RefreshGetAwardPage_verify, "wheel");
         }
         else if (SingletonMonoManager<GameDataManager>.Instance.award_countType == 3)   //0代表普通完成任务  1代表红包雨x2
         {
-            SingletonMonoManager<HttpTool>.Instance.ARewardSuper(SingletonMonoManager<GameDataManager>.Instance.ConfigData.SuperHBMaxLookVideoNumber, SingletonMonoManager<GameDataManager>.Instance.award_RewardDatai, RefreshGetAwardPage_verify, "");
+            SingletonMonoManager<HttpTool>.Instance.ARewardSuper(SingletonMonoManager<GameDataManager>.Instance.ConfigData.SuperHBMaxLookVideoNumber, SingletonMonoManager<GameDataManager>.Instance.award_RewardData, RefreshGetAwardPage_verify, "");
         }
 
     }

@@ -23,17 +23,17 @@ public class HBADDAnimator : UIManagerController
         while (Vector3.Distance(thisRect.position, target_Pos) > 0.1f)
         {
             thisRect.position = Vector3.Lerp(thisRect.position, target_Pos, 0.7f * Time.deltaTime);
-            float dir = Vector3.Distance(thisRect.position, target_Pos);
-            float g = dir / (MaxDir / 2);
+            float distance = Vector3.Distance(thisRect.position, target_Pos);
+            float alpha = distance / (MaxDir / 2);
             // Near arrival the navigation bar is refreshed to show the new total and the icon is
             // hidden. This runs on every frame inside 0.13.
             if (Vector3.Distance(thisRect.position, target_Pos) < 0.13f)
             {
                 SingletonMonoManager<UIManagerFramework>.Instance.Refresh(UIName.Navigation);
-                g = 0;
+                alpha = 0;
             }
-            showT.color = new Color(1f, 1f, 1f, g);
-            showI.color = new Color(1f, 1f, 1f, g);
+            showT.color = new Color(1f, 1f, 1f, alpha);
+            showI.color = new Color(1f, 1f, 1f, alpha);
 
 
             yield return null;
@@ -55,7 +55,7 @@ public class HBADDAnimator : UIManagerController
         // open under Canvas.
         target = GameObject.Find("Canvas/Navigation(Clone)/NavigationUP/RedPage").GetComponent<RectTransform>();
         // The fly-in starts where the confirm page saved its button's position.
-        star_Pos = SingletonMonoManager<GameDataManager>.Instance.AddHBYBStarPos;
+        star_Pos = SingletonMonoManager<GameDataManager>.Instance.AddHBYBStartPos;
         target_Pos = target.position;
         thisRect.position = star_Pos;
         MaxDir = Vector3.Distance(star_Pos, target_Pos);

@@ -17,9 +17,9 @@ public class HeavenWInYB : UIManagerController
     //IUIMethod
     public override void Refresh()
     {
-        string[] a = SingletonMonoManager<GameDataManager>.Instance.ConfigData.HeavenWInYB_AwardNumber.Split('_');
-        int minnumber = int.Parse(a[0]);
-        int maxnumber = int.Parse(a[1]);
+        string[] range = SingletonMonoManager<GameDataManager>.Instance.ConfigData.HeavenWInYB_AwardNumber.Split('_');
+        int minnumber = int.Parse(range[0]);
+        int maxnumber = int.Parse(range[1]);
         // HeavenWInYB_AwardNumber is "min_max". The upper bound is excluded, and the amount is
         // rolled once per showing, not per click.
         int award = Random.Range(minnumber, maxnumber);

@@ -30,7 +30,7 @@ public class WDIngotMoney : MonoBehaviour
             }
         });
     }
-    public void SetShowState(LnfiniteGetMoneyData data, ToggleGroup _groupParent, System.Action<int> callBack = null, bool isSelected = false)
+    public void SetShowState(InfiniteGetMoneyData data, ToggleGroup _groupParent, System.Action<int> callBack = null, bool isSelected = false)
     {
         moneyNumber.text = data.moneyNum + "元";
         ID = data.ID;

@@ -267,7 +267,7 @@ public class GameTests
         GameObject.Find("Canvas/GetAwardPage_verify(Clone)/querenButton").GetComponent<Button>().onClick.Invoke();
         Assert.False(UI.GetUIPageIsShow(UIName.GetAwardPage_verify));
         Assert.True(UI.GetUIPageIsShow(UIName.HBADDAnimator) && UI.GetUIPageIsShow(UIName.HeavenWInYB));
-        Assert.Equal(UIName.NULL, Data.award_ClosePage_OpenNamei);
+        Assert.Equal(UIName.NULL, Data.award_ClosePage_OpenName);
     }
 
     [Fact]
@@ -291,10 +291,10 @@ public class GameTests
         UI.ShowUI(UIName.Navigation);
         Vector3 icon = GameObject.Find("Canvas/Navigation(Clone)/NavigationUP/RedPage").transform.position;
         Data.HaveToReceiveHB = 5;
-        Data.AddHBYBStarPos = new Vector3(100, 100, 0);
+        Data.AddHBYBStartPos = new Vector3(100, 100, 0);
         HBADDAnimator fly = Show<HBADDAnimator>(UIName.HBADDAnimator);
         Assert.Equal("+ 5", fly.showT.text);
-        Assert.Equal(Vector3.Distance(Data.AddHBYBStarPos, icon), fly.MaxDir, 2);
+        Assert.Equal(Vector3.Distance(Data.AddHBYBStartPos, icon), fly.MaxDir, 2);
         Play(0.5f);
         Assert.True(fly.showT.color.a > 1);
         Play(20);
@@ -346,7 +346,7 @@ public class GameTests
         ToggleGroup group = list.gameObject.AddComponent<ToggleGroup>();
         int picked = 0;
         WDIngotMoney ingot = Make<WDIngotMoney>(list);
-        ingot.SetShowState(new LnfiniteGetMoneyData { ID = 1, moneyNum = 0.5 }, group, id => picked = id, true);
+        ingot.SetShowState(new InfiniteGetMoneyData { ID = 1, moneyNum = 0.5 }, group, id => picked = id, true);
         WDRedMoney red = Make<WDRedMoney>(list);
         red.SetShowState(new GetMoneyOrLevelData { ID = 2, getmoneyNumber = "0.3" }, false, group, id => picked = id);
         WDRedMoney withdrawn = Make<WDRedMoney>(list);

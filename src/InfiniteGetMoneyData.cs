@@ -1,5 +1,5 @@
 //元宝提现选项
-public class LnfiniteGetMoneyData
+public class InfiniteGetMoneyData
 {
     public int ID;
     public double moneyNum;
