@@ -160,7 +160,7 @@ public class ATaskBGShow : MonoBehaviour
         // Rows are refilled on every refresh, so old listeners are removed first or one click
         // would run several stale actions.
         taskButton.onClick.RemoveAllListeners();
-        taskButton.onClick.AddListener(() => { ac(); }); ;
+        taskButton.onClick.AddListener(() => { ac(); });
     }
 
 

@@ -39,7 +39,7 @@ public class BubbleEnvelopesMove : MonoBehaviour
     {
         // The y range runs from the top of the screen down to height/3.4, e.g. 1920 gives 564.7 to
         // 1920, which keeps bubbles in the upper part.
-        screenTargetPos = new Vector2(Random.Range(0, Screen.width), Random.Range((float)Screen.height, Screen.height / 3.4f));
+        screenTargetPos = new Vector2(Random.Range(0, Screen.width), Random.Range(Screen.height, Screen.height / 3.4f));
        RectTransformUtility.ScreenPointToLocalPointInRectangle(parenttran, screenTargetPos, Camera.main, out Vector2 uiPos);
         return uiPos;
     }

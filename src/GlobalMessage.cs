@@ -34,7 +34,6 @@ public class GlobalMessage : MonoBehaviour, IUIMethod
         else
         {
             StopCoroutine(ieShowIsOver);
-            ieShowIsOver = null;
             ieShowIsOver = StartCoroutine(ShowIsOver());
             ani.Play("GlobalMessage", 0, 0);
         }

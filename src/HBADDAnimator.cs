@@ -48,7 +48,7 @@ public class HBADDAnimator : UIManagerController
     public override void Refresh()
     {
         showT.text = "+ " + SingletonMonoManager<GameDataManager>.Instance.HaveToReceiveHB;
-        showI.color = new Color(1f,1f,1f, 1f);
+        showI.color = Color.white;
 
 
         // Finds the red packet icon by full hierarchy path, so the Navigation page must already be

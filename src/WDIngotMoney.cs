@@ -25,7 +25,7 @@ public class WDIngotMoney : MonoBehaviour
             else
             {
                 // Unselected text colour, RGB 106,58,22 on a 0-255 scale.
-                moneyNumber.color = new Color(106f / 255f, 58f / 255f, 22f / 255f); ;
+                moneyNumber.color = new Color(106f / 255f, 58f / 255f, 22f / 255f);
                 selectedState.SetActive(false);
             }
         });

@@ -26,7 +26,7 @@ public class WDRedMoney : MonoBehaviour
             }
             else
             {
-                moneyNumber.color = new Color(106f /255f, 58f / 255f, 22f / 255f); ;
+                moneyNumber.color = new Color(106f /255f, 58f / 255f, 22f / 255f);
 
                 selectedState.SetActive(false);
             }
